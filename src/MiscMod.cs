@@ -1,0 +1,9 @@
+using AOLUtils;
+
+namespace APOConfig
+{
+    static class MiscMod
+    {
+        public static IAOLConfig gTheConfig;
+    }
+}
