@@ -1,0 +1,2 @@
+CREATE TABLE RunInfo (Attached INTEGER NOT NULL);
+INSERT INTO RunInfo (Attached) VALUES (0);
