@@ -7,7 +7,7 @@ check() { if "${@:2}"; then passed=$((passed + 1)); else failed=$((failed + 1));
 poll() { for i in $(seq 60); do "$@" && return; sleep 0.25; done; false; }
 workdir() { cd "$(mktemp -d)" && { [ -z "$1" ] || sqlite3 RunInfo.db < "$R/AOLUtils/RunInfo.sql"; }; }
 listening() { (: > /dev/tcp/localhost/5001) 2> /dev/null; }
-config() { setsid xvfb-run -a mono "$R/src/bin/Debug/net48/APOConfigNNN.exe" "$1" & P=$!; }
+config() { kill -- -$P 2> /dev/null; setsid xvfb-run -a mono "$R/src/bin/Debug/net48/APOConfigNNN.exe" "$1" & P=$!; }
 running() { kill -0 $P 2> /dev/null; }
 ended() { ! running; }
 logged() { poll ended && grep -qF "$1" APOConfigNNN.exe.log; }
@@ -23,7 +23,6 @@ poll listening; config "pw|owner|/tmp/p|Demo|0|7"
 check "start" started
 sqlite3 RunInfo.db "UPDATE RunInfo SET Attached = 0"
 check "config cycle" poll ended
-kill -- -$P 2> /dev/null
 workdir; config "pw|owner|/tmp/p|Demo|0|7"
 check "no RunInfo table" logged "no such table: RunInfo"
 kill -- -$P $S 2> /dev/null
