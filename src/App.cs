@@ -25,10 +25,10 @@ namespace APOConfig
             {
                 TcpChannel @in;
                 BinaryServerFormatterSinkProvider serverprov = new BinaryServerFormatterSinkProvider();
-                serverprov.TypeFilterLevel = TypeFilterLevel.Full;
+                serverprov.TypeFilterLevel = TypeFilterLevel.Low;
                 // Don’t lose time debugging this:
                 // * RemotingException "String is not valid Base-64" indicates a problem deserializing a dataset.
-                // * TypeFilterLevel required for CfgObj object of type tConfigContents _
+                // * TypeFilterLevel Full is required where CfgObj object of type tConfigContents _ is received (the AOL service), not here
                 BinaryClientFormatterSinkProvider clientprov = new BinaryClientFormatterSinkProvider();
                 IDictionary idict = new Hashtable();
                 idict["port"] = 0;    // let next free port assigned 
@@ -67,7 +67,7 @@ namespace APOConfig
                     aCfg.ProjectPassword = sProjPswd;
                     aCfg.ProjectPath = sProjPath;
                     aCfg.ProjectName = sProjName;
-                    aCfg.CurrentOwner = "";
+                    aCfg.CurrentOwner = sOwner;
                     aCfg.ExeAgent = new CfgExeAgent();
 
                     // special precautions may be preferred in case P/C port number(5002+) is used by some other app.
