@@ -71,7 +71,7 @@ namespace APOConfig
                     aCfg.ExeAgent = new CfgExeAgent();
 
                     // special precautions may be preferred in case P/C port number(5002+) is used by some other app.
-                    string sUrl = Conversions.ToString(@in.GetUrlsForUri("").GetValue(0));
+                    string sUrl = @in.GetUrlsForUri("")[0];
                     sUrl = Strings.Left(sUrl, Strings.Len(sUrl) - 1);
                     nDivPos = Strings.InStrRev(sUrl, ":", -1, CompareMethod.Binary);
                     int nPort = Conversions.ToInteger(Strings.Mid(sUrl, nDivPos + 1));
