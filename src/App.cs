@@ -77,15 +77,15 @@ namespace APOConfig
                     int nPort = Conversions.ToInteger(Strings.Mid(sUrl, nDivPos + 1));
                     ret = RunInfoDBUtils.InitializeRunInfoCN();
 
-                    if (Operators.CompareString(ret, "", false) == 0)
+                    if (ret == "")
                     {
                         ret = MiscMod.gTheConfig.SendCfgObjToSvc(xConfigInfoID, ref MiscMod.gTheConfig);
 
-                        if (Operators.CompareString(ret, "", false) == 0)
+                        if (ret == "")
                         {
                             ret = RunInfoDBUtils.SetRunInfoDBAttachedFlag();
 
-                            if (Operators.CompareString(ret, "", false) == 0)
+                            if (ret == "")
                             {
                                 MiscMod.gTheConfig.StartCfgCycle();
                             }
@@ -98,7 +98,7 @@ namespace APOConfig
                 ret = ex.Message + "\r\n" + ex.StackTrace;
             }
 
-            if (Operators.CompareString(ret, "", false) == 0)
+            if (ret == "")
             {
                 while (true)
                 {
@@ -106,7 +106,7 @@ namespace APOConfig
                     Application.DoEvents();
                 }
             }
-            if (Operators.CompareString(ret, "", false) != 0)
+            if (ret != "")
             {
                 File.WriteAllText(
                     Path.Combine(AppContentBase.AOLSysWorkDir, FileNames.APOConfigNNN_EXE + ".log"), ret);
