@@ -73,7 +73,7 @@ namespace APOConfig
                     // special precautions may be preferred in case P/C port number(5002+) is used by some other app.
                     string sUrl = @in.GetUrlsForUri("")[0];
                     sUrl = Strings.Left(sUrl, Strings.Len(sUrl) - 1);
-                    nDivPos = Strings.InStrRev(sUrl, ":", -1, CompareMethod.Binary);
+                    nDivPos = Strings.InStrRev(sUrl, ":");
                     int nPort = Conversions.ToInteger(Strings.Mid(sUrl, nDivPos + 1));
                     ret = RunInfoDBUtils.InitializeRunInfoCN();
 
